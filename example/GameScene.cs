@@ -163,7 +163,7 @@ public class GameScene
     // Unity calls Start and Update on active objects only.
     static void Broadcast(string methodName)
     {
-        foreach (Transform transform in SceneManager.GetActiveScene().GetRootGameObjects().SelectMany(root => root.GetComponentsInChildren<Transform>()))
+        foreach (Transform transform in UnityEngine.Object.FindObjectsOfType<Transform>())
         {
             if (transform.gameObject.activeInHierarchy)
             {
@@ -183,8 +183,7 @@ public class GameScene
 
     public static GameObject Find(string name)
     {
-        return SceneManager.GetActiveScene().GetRootGameObjects()
-            .SelectMany(root => root.GetComponentsInChildren<Transform>()).FirstOrDefault(transform => transform.name == name)?.gameObject;
+        return UnityEngine.Object.FindObjectsOfType<Transform>().FirstOrDefault(transform => transform.name == name)?.gameObject;
     }
 
     /// <summary>

@@ -33,7 +33,7 @@ namespace DG.Tweening
 
         public static void Kill(object target, bool complete = false)
         {
-            foreach (Tweener tween in liveTweens.FindAll(tween => tween.target == target))
+            foreach (Tweener tween in TweensByTarget(target))
             {
                 if (complete) tween.complete();
                 liveTweens.Remove(tween);
