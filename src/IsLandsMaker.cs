@@ -55,13 +55,9 @@ public class IsLandsMaker : MonoBehaviour
         {
             if (isLandList[i].islandPrefab != null)
             {
-                Transform obj = null;
-                if (obj == null)
-                {
-                    // islandPrefab must be a GameObject asset, or the cast gives null and
-                    // .transform throws.
-                    obj = (Instantiate(isLandList[i].islandPrefab) as GameObject).transform;
-                }
+                // islandPrefab must be a GameObject asset, or the cast gives null and
+                // .transform throws.
+                Transform obj = (Instantiate(isLandList[i].islandPrefab) as GameObject).transform;
                 obj.parent = transform;
                 // Applied after parenting, so the stored values are local to this object.
                 isLandList[i].LoadInfo(ref obj);
