@@ -91,7 +91,6 @@ public class GarageControl : MonoBehaviour
             boatList[i].Init();
         }
 
-        currentBoatIndex = -1;
         currentBoatIndex = MainInstance.nowBoatIndex;
         // The saved craft is placed at the origin and shown with zero duration, so nothing slides
         // in on entry. The saved index must lie within boatList.
@@ -293,10 +292,9 @@ public class GarageControl : MonoBehaviour
     {
         if (boatUnlockPrices.boatUnlockFlag[currentBoatIndex])
         {
-            int buttonIndex = -1;
             // The colour index is the clicked button's position in boatColorUnlock. A button not
             // in the list does nothing.
-            buttonIndex = boatColorUnlock.IndexOf(evt);
+            int buttonIndex = boatColorUnlock.IndexOf(evt);
             if (buttonIndex != -1)
             {
                 if (Main.GetSingle().EnoughtCoin(boatList[currentBoatIndex].boatPainter.boatColorsUnlockCost[buttonIndex]))
@@ -321,8 +319,7 @@ public class GarageControl : MonoBehaviour
 
     public void UnlockCurrentBoatColor(Button evt)
     {
-        int buttonIndex = -1;
-        buttonIndex = boatColorUnlock.IndexOf(evt);
+        int buttonIndex = boatColorUnlock.IndexOf(evt);
         if (buttonIndex != -1)
         {
             if (Main.GetSingle().PayCoins(boatList[currentBoatIndex].boatPainter.boatColorsUnlockCost[buttonIndex]))
@@ -339,8 +336,7 @@ public class GarageControl : MonoBehaviour
     {
         if (boatUnlockPrices.boatUnlockFlag[currentBoatIndex])
         {
-            int buttonIndex = -1;
-            buttonIndex = colorSelectIndexButton.IndexOf(evt);
+            int buttonIndex = colorSelectIndexButton.IndexOf(evt);
             if (buttonIndex != -1)
             {
                 ToggleColor(currentBoatIndex, buttonIndex, true);
